@@ -17,7 +17,7 @@ namespace xGUdll {
         public string publicKey {
             get { return System.Xml.Linq.XElement.Parse(base64_decode(publicKeyB64)).ToString(); }
         }
-        public static readonly string REG_URL = "https://registration.example/index.php?v=2";
+        public static readonly string REG_URL = Properties.Settings.Default.REG_URL;
 
         // Konstruktor
         public RegistrationManager(xGUv _xGUv){

@@ -716,7 +716,7 @@ namespace xGUdll
             else
                 xGUv.zuschlaegeValue.z_ex = 0;
 
-            if (xGUv.zuschlaege.Liefertermin != zuLiefertermin.None)
+            if (xGUv.zuschlaege.Liefertermin != zuLiefertermin.none)
             {
                 switch (xGUv.zuschlaege.Liefertermin)
                 {
@@ -733,7 +733,7 @@ namespace xGUdll
             else
                 xGUv.zuschlaegeValue.z_liefer = 0;
 
-            if (xGUv.zuschlaege.Abholung != zuAbholung.None)
+            if (xGUv.zuschlaege.Abholung != zuAbholung.none)
             {
                 switch (xGUv.zuschlaege.Abholung)
                 {

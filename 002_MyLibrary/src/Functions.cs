@@ -131,29 +131,29 @@ namespace MyLibrary
                 switch (Liefertermin)
                 {
                     case 1:
-                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.zuExpress;
+                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.t0800;
                         break;
                     case 2:
-                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.zuSamstag;
+                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.t1000;
                         break;
                     case 3:
-                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.zuAufTermin;
+                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.tFix;
                         break;
                     default:
-                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.zuNormal;
+                        uZuschlaege.Liefertermin = xGUdll.zuLiefertermin.none;
                         break;
                 }
-                // 1 = express, 2 = normal Saturday. Any other value gives normal pickup.
+                // 1 = fixed time, 2 = 16:30. Any other value gives no pickup time.
                 switch (Abholung)
                 {
                     case 1:
-                        uZuschlaege.Abholung = xGUdll.zuAbholung.zuExpress;
+                        uZuschlaege.Abholung = xGUdll.zuAbholung.tFix;
                         break;
                     case 2:
-                        uZuschlaege.Abholung = xGUdll.zuAbholung.zuNormalSamstag;
+                        uZuschlaege.Abholung = xGUdll.zuAbholung.t1630;
                         break;
                     default:
-                        uZuschlaege.Abholung = xGUdll.zuAbholung.zuNormal;
+                        uZuschlaege.Abholung = xGUdll.zuAbholung.none;
                         break;
                 }
                 // Direktwerte

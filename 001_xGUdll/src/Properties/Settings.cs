@@ -21,5 +21,16 @@ namespace xGUdll.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://registration.example/index.php?v=2")]
+        public string REG_URL
+        {
+            get
+            {
+                return ((string)(this["REG_URL"]));
+            }
+        }
     }
 }
