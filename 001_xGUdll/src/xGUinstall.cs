@@ -92,6 +92,8 @@ namespace xGUdll
                         ok = false;
                         MessageBox.Show("xGU konnte nicht installiert werden", "xGU", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
+                    else
+                        xGUs.registerXLL(xguPathXLL);
                 }
 
                 if (ok)

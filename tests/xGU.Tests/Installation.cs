@@ -34,13 +34,13 @@ namespace xGU.Tests
                 throw new InvalidOperationException("Run the tests with tests/xGU.Tests/xGU.runsettings.");
             if (Directory.Exists("/tmp/xGU.Tests")) Directory.Delete("/tmp/xGU.Tests", true);
 
+            // Mono reads application settings from the entry exe's config, which the test host
+            // does not have; the tests point REG_URL at the stand-in before RegistrationManager reads it.
+            xGUdll.Properties.Settings.Default["REG_URL"] = "http://127.0.0.1:18080/index.php?v=2";
             Process.Start(new ProcessStartInfo("bash", Quote(Path.Combine(Root, "stubs", "setup.sh"))) { UseShellExecute = false }).WaitForExit();
             Directory.CreateDirectory(Path.Combine(AppData, "xGU"));
             new xGUs().createNewRegistry(InstPath, InstPath, "2027");
 
-            // Mono reads application settings from the entry exe's config, which the test host
-            // does not have; the tests point REG_URL at the stand-in here.
-            xGUdll.Properties.Settings.Default["REG_URL"] = "http://127.0.0.1:18080/index.php?v=2";
             licenceServer = Process.Start(new ProcessStartInfo("python3", Quote(Path.Combine(Root, "stubs", "licence-server", "server.py"))) { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {
@@ -102,7 +102,8 @@ namespace xGU.Tests
                         foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
                         return;
                     }
-                    if (pending || top == null || next >= steps.Length || Name(top) != steps[next].form) return;
+                    // a form that has its DialogResult is closing and takes no further step
+                    if (pending || top == null || top.DialogResult != DialogResult.None || next >= steps.Length || Name(top) != steps[next].form) return;
                     var act = steps[next++].act;
                     pending = true;
                     top.BeginInvoke(new Action(() =>
