@@ -35,15 +35,14 @@ namespace xGUHost
                 if (!method.IsStatic) target = new xGUdll.xGUs();
             }
 
-            // Each argument is converted from text to its parameter's type; a missing one takes the
-            // parameter's default.
-            object[] values = method.GetParameters()
-                .Select((p, i) => i + 1 < args.Length ? Convert.ChangeType(args[i + 1], p.ParameterType, CultureInfo.InvariantCulture) : Type.Missing)
-                .ToArray();
-
             object result;
             try
             {
+                // Each argument is converted from text to its parameter's type; a missing one takes
+                // the parameter's default.
+                object[] values = method.GetParameters()
+                    .Select((p, i) => i + 1 < args.Length ? Convert.ChangeType(args[i + 1], p.ParameterType, CultureInfo.InvariantCulture) : Type.Missing)
+                    .ToArray();
                 result = method.Invoke(target, BindingFlags.Default, null, values, CultureInfo.InvariantCulture);
             }
             catch (TargetInvocationException e)
@@ -51,7 +50,7 @@ namespace xGUHost
                 Console.WriteLine(e.InnerException.Message);
                 return 1;
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException)
             {
                 Console.WriteLine(e.Message);
                 return 1;
