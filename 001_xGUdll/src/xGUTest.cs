@@ -38,6 +38,7 @@ namespace xGUdll
             // Both log flags are switched on before the calls so failures are recorded.
             Log.exLog = true;
             Log.log = true;
+            xGUf = new xGUf();
 
             xGUs x = new xGUs();
             // The registration dialog is modal. The function calls below start only after it

@@ -199,7 +199,7 @@ namespace xGUdll
             string tmp = "";
             // Returns "" both when the key is missing and when the value is absent, so these
             // cannot be told apart from a stored empty value.
-            RegistryKey rPfad = getRegistryKey(@"Software\Ralromex AG\xGU\" + _pfad, false);
+            using RegistryKey rPfad = getRegistryKey(@"Software\Ralromex AG\xGU\" + _pfad, false);
             if (rPfad != null)
             {
                 if (rPfad.GetValue(_key) != null)
@@ -225,17 +225,17 @@ namespace xGUdll
                 hardVersion = getXGUHardVersion();
             if (hardVersion != 0)
             {
-                RegistryKey rPfad = getRegistryKey(@"Software\Ralromex AG\xGU\" + _pfad, true);
+                using RegistryKey rPfad = getRegistryKey(@"Software\Ralromex AG\xGU\" + _pfad, true);
                 if (rPfad != null)
                 {
-                    // Only a value that already exists is overwritten. A missing value is not
-                    // created and the method returns false.
+                    // Only a value that already exists is overwritten. A missing value or subkey is
+                    // not created and the method returns false.
                     if (rPfad.GetValue(_key) != null)
                         rPfad.SetValue(_key, _value);
                     else
                         return false;
                 }
-                return true;
+                return rPfad != null;
             }
             else
                 return false;
@@ -283,7 +283,7 @@ namespace xGUdll
         /// </summary>
         internal int getXGUHardVersion() //looks first in LocalMachine then in LocalMachine\Wow6432Node
         {
-            RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"Software\Ralromex AG\xGU", false);
+            using RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"Software\Ralromex AG\xGU", false);
             if (rKey != null)
             {
                 if (rKey.GetValue("hardVersion") != null)
@@ -292,13 +292,13 @@ namespace xGUdll
                     return int.Parse(rKey.GetValue("hardVersion").ToString());
                 }
             }
-            rKey = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Ralromex AG\xGU", false);
-            if (rKey != null)
+            using RegistryKey rKey64 = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Ralromex AG\xGU", false);
+            if (rKey64 != null)
             { 
-                if (rKey.GetValue("hardVersion") != null)
+                if (rKey64.GetValue("hardVersion") != null)
                 {
                     registryType = 1;
-                    return int.Parse(rKey.GetValue("hardVersion").ToString());
+                    return int.Parse(rKey64.GetValue("hardVersion").ToString());
                 }
             }
             return 0;

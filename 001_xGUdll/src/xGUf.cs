@@ -751,7 +751,7 @@ namespace xGUdll
                 int byt1 = 0; int byt2 = 0;
                 // The installation path is resolved lazily, before the distance matrix is opened.
                 if (xGUv.guInstPfad == "") xGUi.Init_Pfad();
-                BinaryReader FH = new BinaryReader(xGUi._guFileLocator.GetDistanceMatrix());
+                using BinaryReader FH = new BinaryReader(xGUi._guFileLocator.GetDistanceMatrix());
                 // Abfragen der ID der Postleitzahlen
                 q = xGUi.GUPLZ_ID(_q_plz);
                 z = xGUi.GUPLZ_ID(_z_plz);

@@ -39,9 +39,8 @@ namespace xGUdll
         /// </summary>
         public bool ortLoaded
         {
-            // Reading this property has a side effect. checkGuChanged resets the registry flag, so
-            // only the first reader after a change sees false, and the next read returns the
-            // stored value.
+            // Reading this property has a side effect. checkGuChanged resets the registry flag and
+            // marks places and tariffs as not loaded, so both are read again after a change.
             get
             {
                 //if registry changed, return with false
@@ -59,7 +58,7 @@ namespace xGUdll
         public bool tarifLoaded
         {
             // This shares the Change_guv flag with ortLoaded. Whichever property is read first
-            // after a change consumes it, and the other then reports its old state.
+            // after a change consumes it and unloads both lists, so the other reports false too.
             get
             {
                 //if registry changed, return with false
@@ -79,8 +78,10 @@ namespace xGUdll
             //look in the registry if the GU Version got changed
             if (xGUv.getRegistryValue("Config", "Change_guv") == "1")
             {
-                // The flag is reset before returning, so a change is reported exactly once.
+                // The flag is reset before returning, so a change is reported exactly once. Both
+                // lists belong to the old version and are loaded again.
                 xGUv.setRegistryEntry("Config", "Change_guv", "0");
+                xGUv.ortLoaded = xGUv.tarifLoaded = false;
                 return false;
             }
             else
@@ -187,8 +188,8 @@ namespace xGUdll
                 // Paths are initialised lazily from the registry when either one is still empty.
                 if (xGUv.xGUPfad == "" || xGUv.guInstPfad == "") Init_Pfad();
 
-                BinaryReader reader = new BinaryReader(_guFileLocator.GetCityList());
-                BinaryReader reader2 = new BinaryReader(_guFileLocator.GetKantonList());
+                using BinaryReader reader = new BinaryReader(_guFileLocator.GetCityList());
+                using BinaryReader reader2 = new BinaryReader(_guFileLocator.GetKantonList());
 
                 // The city file data starts after 4 header bytes and the region file data after 8.
                 reader.BaseStream.Seek(4, SeekOrigin.Begin);
@@ -293,7 +294,7 @@ namespace xGUdll
             {
                 if (xGUv.xGUPfad == "") Init_Pfad();
 
-                BinaryReader reader = new BinaryReader(_guFileLocator.GetTariffList());
+                using BinaryReader reader = new BinaryReader(_guFileLocator.GetTariffList());
                 reader.BaseStream.Seek(8, SeekOrigin.Begin);
                 while (k < reader.BaseStream.Length)
                 {
@@ -487,7 +488,7 @@ namespace xGUdll
                 {
                     if (i != _zahlen.Count - 1)
                     {
-                        if ((Convert.ToInt32(_zahlen[i]) + 1).ToString() == _zahlen[i + 1])
+                        if (Convert.ToInt32(_zahlen[i]) + 1 == Convert.ToInt32(_zahlen[i + 1]))
                         {
                             if (gruppe == false)
                             {

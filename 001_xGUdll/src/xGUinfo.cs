@@ -129,7 +129,7 @@ namespace xGUdll
 
         private void btn_log_Click(object sender, EventArgs e)
         {
-            var log = new xGULog();
+            using var log = new xGULog();
             log.ShowDialog();
         }
     }

@@ -215,11 +215,17 @@ namespace xGUdll
         /// <summary>
         /// ok is only ever set to false here, so callers must set it to true beforehand. Both text
         /// boxes must end in a backslash because file names are appended without a separator.
+        /// The special version needs a GU version chosen in the list.
         /// </summary>
         private void checkPfad()
         {
             if (chb_specialGUVersion.Checked)
             {
+                if (cbo_guVersion.Text == "")
+                {
+                    ok = false;
+                    MessageBox.Show("Bitte wählen Sie die GU Version aus", "xGU", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
                 if (txt_installPathGU.Text != "")
                 {
                     try
@@ -250,7 +256,7 @@ namespace xGUdll
             {
                 try
                 {
-                    if (File.Exists(txt_installPathXGU.Text + "xGUExF.xll"))
+                    if (File.Exists(txt_installPathXGU.Text + "xGUExF" + (x64 ? "x64" : "") + ".xll"))
                     {
                         string x64st = String.Empty;
                         if (x64) x64st = "x64";

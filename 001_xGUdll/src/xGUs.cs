@@ -190,7 +190,7 @@ namespace xGUdll
 
             // Looks at the native view first, then the Wow6432Node path explicitly, so an entry
             // written under either view is found. If neither holds instPath, the result is "".
-            RegistryKey regpath = Registry.LocalMachine.OpenSubKey(@"Software\Ralromex AG\xGU", false);
+            using RegistryKey regpath = Registry.LocalMachine.OpenSubKey(@"Software\Ralromex AG\xGU", false);
             if (regpath != null)
             {
                 if (regpath.GetValue("instPath") != null)
@@ -200,12 +200,12 @@ namespace xGUdll
                 }
             }
 
-            regpath = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Ralromex AG\xGU", false);
-            if (regpath != null)
+            using RegistryKey regpath64 = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Ralromex AG\xGU", false);
+            if (regpath64 != null)
             {
-                if (regpath.GetValue("instPath") != null)
+                if (regpath64.GetValue("instPath") != null)
                 {
-                    xGublahPfad = regpath.GetValue("instPath").ToString();
+                    xGublahPfad = regpath64.GetValue("instPath").ToString();
                     return xGublahPfad;
                 }
             }
@@ -220,7 +220,7 @@ namespace xGUdll
         public bool alreadyInstalled()
         {
             // prüfen ob xGU bereits installier ist
-            RegistryKey _readConfig = this.xGUv.getRegistryKey(@"Software\Ralromex AG\xGU\Config",true);
+            using RegistryKey _readConfig = this.xGUv.getRegistryKey(@"Software\Ralromex AG\xGU\Config",true);
             // xGU counts as installed only if the Config key and its xGU_Pfad value both exist.
             if (_readConfig != null)
             {
@@ -326,7 +326,7 @@ namespace xGUdll
             RegistryKey _ralromexRegistry = this.xGUv.getRegistryKey(@"Software\Ralromex AG", true);
             if (_ralromexRegistry == null)
                 _ralromexRegistry = this.xGUv.getRegistryKey(@"Software", true).CreateSubKey("Ralromex AG");
-            // Only this handle is closed. The steps below open the branch again by path.
+            // This handle is closed here. The steps below open the branch again by path.
             _ralromexRegistry.Close();
 
 
@@ -334,6 +334,7 @@ namespace xGUdll
             RegistryKey xGUKey = this.xGUv.getRegistryKey(@"Software\Ralromex AG\xGU", true);
             if (xGUKey == null)
                 xGUKey = this.xGUv.getRegistryKey(@"Software\Ralromex AG", true).CreateSubKey("xGU");
+            xGUKey.Close();
 
             //Reg wird auch beim updaten geprüft deshalb wenn nicht vorhment --> eintragen
             xGUKey = this.xGUv.getRegistryKey(@"Software\Ralromex AG\xGU", true);
@@ -388,6 +389,7 @@ namespace xGUdll
             // current culture.
             if (_registryConfig.GetValue("batch") == null) { _registryConfig.SetValue("batch", DateTime.Today.AddDays(6).ToString()); }
             if (_registryConfig.GetValue("updt") == null) { _registryConfig.SetValue("updt", "0"); }
+            _registryConfig.Close();
 
             // neuen xGU-Registry (User)
             RegistryKey _registryUser = this.xGUv.getRegistryKey(@"Software\Ralromex AG\xGU\User", true);
@@ -405,6 +407,7 @@ namespace xGUdll
             if (_registryUser.GetValue("Vorname") == null) { _registryUser.SetValue("Vorname", ""); }
             if (_registryUser.GetValue("Wartung") == null) { _registryUser.SetValue("Wartung", ""); }
             if (_registryUser.GetValue("Email") == null) { _registryUser.SetValue("Email", ""); }
+            _registryUser.Close();
             #endregion
             // Always true. Registry failures surface as exceptions, not as false.
             return true;
@@ -664,7 +667,7 @@ namespace xGUdll
             // current user. If that key is missing, false is returned.
             string keyName = @"Software\Microsoft\Office\" + excelVersion + ".0" + @"\Excel\Options";
 
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(keyName, true);
+            using RegistryKey key = Registry.CurrentUser.OpenSubKey(keyName, true);
             if (key == null)
             {
                 return false;
@@ -719,6 +722,7 @@ namespace xGUdll
                 _programVersion = (string)key.GetValue(string.Empty);
                 _programVersion = _programVersion.Substring(
                    _programVersion.LastIndexOf(".") + 1);
+                key.Close();
             }
             return _programVersion;
         }
@@ -727,10 +731,10 @@ namespace xGUdll
         {
             DirectoryInfo dInfo = new DirectoryInfo(fullPath);
             DirectorySecurity dSecurity = dInfo.GetAccessControl();
-            // Grants the Everyone SID full control, inherited by files and subfolders.
-            // NoPropagateInherit limits the inheritance to direct children only.
+            // Grants the Everyone SID read access, inherited by files and subfolders. The ini is
+            // only read; NoPropagateInherit limits the inheritance to direct children only.
             dSecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(
-                WellKnownSidType.WorldSid, null), FileSystemRights.FullControl,
+                WellKnownSidType.WorldSid, null), FileSystemRights.ReadAndExecute,
                 InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit,
                 PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
             dInfo.SetAccessControl(dSecurity);

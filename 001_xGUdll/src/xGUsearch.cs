@@ -86,9 +86,9 @@ namespace xGUdll
             }
             else
             {
-                // With nothing selected, the first hit is taken. Because this is the AcceptButton,
-                // Enter in the text box does the same.
-                if (this.sucheResultat.plz != null) this.selectedValue = this.sucheResultat.plz[0].ToString();
+                // With nothing selected, the first hit, if any, is taken. Because this is the
+                // AcceptButton, Enter in the text box does the same.
+                if (this.sucheResultat.plz != null && this.sucheResultat.plz.Count != 0) this.selectedValue = this.sucheResultat.plz[0].ToString();
             }
             this.Close();
         }

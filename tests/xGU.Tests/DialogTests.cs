@@ -133,6 +133,7 @@ namespace xGU.Tests
         {
             xGUs xGUs = new xGUs();
             bool installed = true;
+            string noVersion = null;
             try
             {
                 User.Run(() => installed = xGUs.startInstall(),
@@ -140,10 +141,18 @@ namespace xGU.Tests
                     {
                         CheckBox(f, "chb_specialGUVersion").Checked = true;
                         User.Find(f, "txt_installPathGU").Text = Installation.InstPath;
+                        ((ComboBox)User.Find(f, "cbo_guVersion")).SelectedIndex = -1;
+                        User.Click(f, "btn_install");
+                    }),
+                    ("MessageBox", f => { noVersion = User.Message(f); f.Close(); }),
+                    ("xGUinstall", f =>
+                    {
+                        Assert.Equal("2027", xGUs.getRegistryEntry("Config", "guv"));
                         ((ComboBox)User.Find(f, "cbo_guVersion")).SelectedItem = "2025";
                         User.Click(f, "btn_install");
                     }));
 
+                Assert.Equal("Bitte wählen Sie die GU Version aus", noVersion);
                 Assert.False(installed);
                 Assert.Equal("2025", xGUs.getRegistryEntry("Config", "guv"));
                 Assert.Equal("dw_kt25.bt1", xGUs.getRegistryEntry("Config", "kt"));
@@ -181,6 +190,16 @@ namespace xGU.Tests
             Assert.Equal(new[] { "100300 Lausanne", "101100 Lausanne", "441500 Lausen" }, lau);
             Assert.Equal(new[] { "441500 Lausen" }, lause);
             Assert.Equal("441500", plz);
+
+            // text typed and deleted again leaves no hit to take
+            User.Run(() => plz = new xGUs().startOrtSuche(),
+                ("xGUsearch", f =>
+                {
+                    User.Find(f, "txt_searchBox").Text = "Lau";
+                    User.Find(f, "txt_searchBox").Text = "";
+                    User.Click(f, "btn_take");
+                }));
+            Assert.Equal("", plz);
         }
     }
 }

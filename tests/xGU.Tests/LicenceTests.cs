@@ -55,6 +55,7 @@ namespace xGU.Tests
                 Assert.Equal("7.7", xGUs.getRegistryEntry("Config", "mwst"));
                 // only values that exist are written
                 Assert.False(xGUs.setRegistryEntry("Config", "unbekannt", "1"));
+                Assert.False(xGUs.setRegistryEntry("Unbekannt", "mwst", "1"));
                 Assert.Null(xGUs.getRegistryKey(@"Software\Ralromex AG\xGU\Config", false).GetValue("unbekannt"));
                 xGUs.updateGuVersionFiles("2017");
                 Assert.Equal("dw_kt17.bt1", xGUs.getRegistryEntry("Config", "kt"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using MyLibrary;
 using Xunit;
@@ -58,6 +59,22 @@ namespace xGU.Tests
             Assert.Equal(105.1, Functions.GU_Tax(400100, 441500, 1000, 0, 10));
             // a 10 % discount: 97.20 - 9.72 = 87.48 net
             Assert.Equal(87.48, Functions.GU_Tax(400100, 441500, 1000, -10, 9));
+
+            // a GU version change (as the install dialog leaves it) reloads the tariff too, even
+            // when a place lookup takes the change first; the 2025 tariff is not shipped
+            xGUs xGUs = new xGUs();
+            try
+            {
+                xGUs.setRegistryEntry("Config", "tt", "dw_tt25.bt1");
+                xGUs.setRegistryEntry("Config", "Change_guv", "1");
+                Assert.Equal("Basel", Functions.GU_Ort(400100));
+                Assert.Equal("Fehler in der Berechnung", Functions.GU_Tax(400100, 441500, 1000, 0, 10));
+            }
+            finally
+            {
+                xGUs.setRegistryEntry("Config", "tt", "dw_tt27.bt1");
+            }
+            Assert.Equal(105.1, Functions.GU_Tax(400100, 441500, 1000, 0, 10));
         }
 
         [Fact]
@@ -137,6 +154,8 @@ namespace xGU.Tests
             Assert.Equal(85, Functions.GU_Dist(400100, 800100));
             Assert.Equal(85, Functions.GU_Dist(8001, 4001));
             Assert.Equal(1, Functions.GU_Dist(100300, 100300));
+            // the matrix is closed again after each read
+            File.Open(Installation.InstPath + "dw_dm.bt1", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]
@@ -145,6 +164,7 @@ namespace xGU.Tests
             // from Basel, first digits 3 (Bern 100), 4 (Basel 1), 5 (55), 6 (100), 8 (85) lie below 130 km
             Assert.Equal("3,4,5,6,8", Functions.GU_ZonePLZ(400100, 0, 130, 1, 0));
             Assert.Equal("3-6,8", Functions.GU_ZonePLZ(400100, 0, 130, 1, 1));
+            Assert.Equal("01-03,06", Functions.xGUf.xGUi.zahlenGruppieren(new List<string> { "01", "02", "03", "06" }));
             Assert.Equal("4415,5000", Functions.GU_ZonePLZ(400100, 10, 60, 4, 0));
             Assert.Equal("MaxKm muss grösser sein als MinKm!", Functions.GU_ZonePLZ(400100, 60, 10, 4, 0));
         }
