@@ -256,10 +256,10 @@ namespace xGUdll
             {
                 try
                 {
-                    if (File.Exists(txt_installPathXGU.Text + "xGUExF" + (x64 ? "x64" : "") + ".xll"))
+                    string x64st = String.Empty;
+                    if (x64) x64st = "x64";
+                    if (File.Exists(txt_installPathXGU.Text + "xGUExF" + x64st + ".xll"))
                     {
-                        string x64st = String.Empty;
-                        if (x64) x64st = "x64";
                         xguPathXLL="/R \"" + txt_installPathXGU.Text + "xGUExF" + x64st + ".xll\"";
 
                         return;
