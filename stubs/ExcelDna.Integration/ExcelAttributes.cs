@@ -1,5 +1,5 @@
 // Stand-in for ExcelDna.Integration, which NuGet does not serve here. It holds only the two
-// attributes that 002_MyLibrary/src/Functions.cs uses; Excel itself is not part of it.
+// attributes that MyLibrary/src/Functions.cs uses; Excel itself is not part of it.
 using System;
 
 namespace ExcelDna.Integration
