@@ -41,7 +41,7 @@ public class ZuschlagTyp
 
         public int AbholterminFix { get; set; }
 
-        public int Anholtermin1630 { get; set; }
+        public int Abholtermin1630 { get; set; }
     }
 
     public static class ZuschlaegeLookup
@@ -64,7 +64,7 @@ public class ZuschlagTyp
                     LieferterminFix = 50,
                     AbholterminNone = 0,
                     AbholterminFix = 50,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -77,7 +77,7 @@ public class ZuschlagTyp
                     LieferterminFix = 50,
                     AbholterminNone = 0,
                     AbholterminFix = 50,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -90,7 +90,7 @@ public class ZuschlagTyp
                     LieferterminFix = 50,
                     AbholterminNone = 0,
                     AbholterminFix = 50,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -103,7 +103,7 @@ public class ZuschlagTyp
                     LieferterminFix = 50,
                     AbholterminNone = 0,
                     AbholterminFix = 50,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -116,7 +116,7 @@ public class ZuschlagTyp
                     LieferterminFix = 80,
                     AbholterminNone = 0,
                     AbholterminFix = 80,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -129,7 +129,7 @@ public class ZuschlagTyp
                     LieferterminFix = 80,
                     AbholterminNone = 0,
                     AbholterminFix = 80,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             },
             {
@@ -142,7 +142,7 @@ public class ZuschlagTyp
                     LieferterminFix = 80,
                     AbholterminNone = 0,
                     AbholterminFix = 80,
-                    Anholtermin1630 = 80
+                    Abholtermin1630 = 80
                 }
             }
         };

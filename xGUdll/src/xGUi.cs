@@ -739,7 +739,7 @@ namespace xGUdll
                 switch (xGUv.zuschlaege.Abholung)
                 {
                     case zuAbholung.t1630:
-                        xGUv.zuschlaegeValue.z_abhol = ZuschlaegeLookup.ZuschlagTyp[xGUi.guVersion].Anholtermin1630; break;
+                        xGUv.zuschlaegeValue.z_abhol = ZuschlaegeLookup.ZuschlagTyp[xGUi.guVersion].Abholtermin1630; break;
                     case zuAbholung.tFix:
                         xGUv.zuschlaegeValue.z_abhol = ZuschlaegeLookup.ZuschlagTyp[xGUi.guVersion].AbholterminFix; break;
                 }
