@@ -30,7 +30,7 @@ namespace xGUdll
                 Lizenz = _reg.Lizenz
             };
             // Deletes this machine's activation on the server.
-            ServerMessage serverMsg = registrationManager.deleteAktivierung(_aktivierung);
+            registrationManager.deleteAktivierung(_aktivierung);
 
         }
      
@@ -40,10 +40,10 @@ namespace xGUdll
             Log.log = true;
             xGUf = new xGUf();
 
-            xGUs x = new xGUs();
+            xGUs xGUs = new xGUs();
             // The registration dialog is modal. The function calls below start only after it
             // closes.
-            x.startRegister();
+            xGUs.startRegister();
                   
             #region Funktionentest
             // ok

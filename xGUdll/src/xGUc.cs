@@ -8,9 +8,9 @@ namespace xGUdll {
         public xGUc() {
             InitializeComponent();
             lbl_version.Text = xGUv.Version;
-            string appInstallPath = Path.Combine(xGUs.getXGUInstallationPath(), Path.GetFileName("changelog.txt"));
-            if (File.Exists(appInstallPath)) {
-                this.txt_changeLog.Text = File.ReadAllText(appInstallPath);
+            string changelogFile = Path.Combine(xGUs.getXGUInstallationPath(), "changelog.txt");
+            if (File.Exists(changelogFile)) {
+                this.txt_changeLog.Text = File.ReadAllText(changelogFile);
                 this.txt_changeLog.SelectionStart = 0;
             }
         }

@@ -38,9 +38,9 @@ namespace xGUdll
             try
             {
                 xGUv xgu = new xGUv();
-                var p = new RegistrationManager(xgu);
+                var registrationManager = new RegistrationManager(xgu);
                 lbl_version.Text = xGUv.Version;
-                var lic = p.LoadRegistration();
+                var lic = registrationManager.LoadRegistration();
                 // Without a verified licence, every licence field shows the same placeholder.
                 if (lic.Verified)
                 {
@@ -61,14 +61,14 @@ namespace xGUdll
                     lbl_orderProcess.Text = "Keine Registrierung";
                 }
                 // Update
-                var u = p.checkUpdate();
+                var updateData = registrationManager.checkUpdate();
                 // An update is offered only when the licence includes maintenance. The "updt"
                 // registry value mirrors whether the update link is shown.
-                if (checkVersion(xGUv.Version, u.xGU_Version) && lic.Wartung == "1")
+                if (checkVersion(xGUv.Version, updateData.xGU_Version) && lic.Wartung == "1")
                 {
                     xgu.setRegistryEntry("Config", "updt", "1");
-                    lil_update.Text = "Version " + u.xGU_Version + " verfügbar";
-                    updateLink = u.xGU_Setup;
+                    lil_update.Text = "Version " + updateData.xGU_Version + " verfügbar";
+                    updateLink = updateData.xGU_Setup;
                     lbl_info11.Visible = true;
                     lil_update.Visible = true;
                 }
@@ -81,8 +81,7 @@ namespace xGUdll
             }
             catch (Exception ex)
             {
-                var mess = ex.Message;
-                Log.write(1,"xGUinfo_Load",mess);
+                Log.write(1,"xGUinfo_Load",ex.Message);
             }
         }
 

@@ -86,8 +86,7 @@ namespace xGUdll
                 {
                     // With the special version unchecked, the xGU folder is also stored as the GU
                     // folder.
-                    bool i = xGUs.createNewRegistry(txt_installPathXGU.Text, chb_specialGUVersion.Checked ? txt_installPathGU.Text : txt_installPathXGU.Text, cbo_guVersion.Text);
-                    if (!i)
+                    if (!xGUs.createNewRegistry(txt_installPathXGU.Text, chb_specialGUVersion.Checked ? txt_installPathGU.Text : txt_installPathXGU.Text, cbo_guVersion.Text))
                     {
                         ok = false;
                         MessageBox.Show("xGU konnte nicht installiert werden", "xGU", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -98,14 +97,12 @@ namespace xGUdll
 
                 if (ok)
                 {
-                    string j = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    string templatesDstPath = Path.Combine(j, @"xGU\Vorlagen");
+                    string templatesDstPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"xGU\Vorlagen");
                     bool overwriteDstFiles = false;
 
                     if (Directory.Exists(templatesDstPath))
                     {
-                        DialogResult k = MessageBox.Show("Sie verwenden bereits xGU Vorlagen.\nDürfen diese durch neue ersetzt werden?", "Vorlagen überschreiben?", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                        if (k == System.Windows.Forms.DialogResult.Yes) overwriteDstFiles = true;
+                        if (MessageBox.Show("Sie verwenden bereits xGU Vorlagen.\nDürfen diese durch neue ersetzt werden?", "Vorlagen überschreiben?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes) overwriteDstFiles = true;
                     }
                     else
                     {
@@ -160,8 +157,8 @@ namespace xGUdll
                     // counts as successful.
                     if (licenceKey != null)
                     {
-                        xGUinstallAkt t1 = new xGUinstallAkt(xGUs, licenceKey);
-                        t1.ShowDialog();
+                        xGUinstallAkt aktivierung = new xGUinstallAkt(xGUs, licenceKey);
+                        aktivierung.ShowDialog();
                     }
                 }
 
@@ -240,8 +237,7 @@ namespace xGUdll
                     catch (Exception ex)
                     {
                         ok = false;
-                        string f1 = ex.Message;
-                        Log.write(1, "checkPfad", f1);
+                        Log.write(1, "checkPfad", ex.Message);
                         MessageBox.Show("xGU hat im angegebenen GU-Verzeichniss keine Leserechte", "xGU", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
@@ -273,8 +269,7 @@ namespace xGUdll
                 catch (Exception ex)
                 {
                     ok = false;
-                    string f1 = ex.Message;
-                    Log.write(1, "checkPfad", f1);
+                    Log.write(1, "checkPfad", ex.Message);
                     MessageBox.Show("xGU hat im angegebenen xGU-Verzeichniss keine Leserechte", "xGU", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -297,8 +292,7 @@ namespace xGUdll
         private void btn_installPathSearch_Click(object sender, EventArgs e)
         {
             if (txt_installPathGU.Text != "") fbd1.SelectedPath = txt_installPathGU.Text;
-            DialogResult k = fbd1.ShowDialog();
-            if (k == DialogResult.OK)
+            if (fbd1.ShowDialog() == DialogResult.OK)
             {
                 // The trailing backslash lets checkPfad and the registry paths append file names
                 // directly.
@@ -309,8 +303,7 @@ namespace xGUdll
         private void btn_installPathSearchXGU_Click(object sender, EventArgs e)
         {
             if (txt_installPathXGU.Text != "") fbd1.SelectedPath = txt_installPathXGU.Text;
-            DialogResult k = fbd1.ShowDialog();
-            if (k == DialogResult.OK)
+            if (fbd1.ShowDialog() == DialogResult.OK)
             {
                 txt_installPathXGU.Text = fbd1.SelectedPath + "\\";
             }

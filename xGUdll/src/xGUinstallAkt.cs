@@ -28,11 +28,11 @@ namespace xGUdll
             {
                 try
                 {
-                    LicMengen z1 = xGUs.getLicInfos(licKey);
-                    if (z1.menge != null && z1.aktiviert != null)
+                    LicMengen licMengen = xGUs.getLicInfos(licKey);
+                    if (licMengen.menge != null && licMengen.aktiviert != null)
                     {
-                        txt_anzahlLizenzen.Text = z1.menge.ToString();
-                        txt_bereitsVerbrauchtLizenzen.Text = z1.aktiviert.ToString();
+                        txt_anzahlLizenzen.Text = licMengen.menge;
+                        txt_bereitsVerbrauchtLizenzen.Text = licMengen.aktiviert;
                     }
                 }
                 catch (xGUInternalException ex)
