@@ -44,7 +44,7 @@ namespace MyLibrary
                 xGUdll.Resultate results = xGUf.xGU_Tax(Q_PLZ, Z_PLZ, 0);
                 // Ausgabewert picks which single figure of the result reaches the cell. See
                 // ausgabewert for the codes.
-                return ausgabewert(Ausgabewert, results); ;
+                return ausgabewert(Ausgabewert, results);
             }
             catch (Exception e)
             {
@@ -73,7 +73,7 @@ namespace MyLibrary
                 xGUf.Zuschlaege = uZuschlaege;
                 // Zu liefernde Werte
                 xGUdll.Resultate results = xGUf.xGU_Tax(Q_PLZ, Z_PLZ, 0);
-                return ausgabewert(Ausgabewert, results); ;
+                return ausgabewert(Ausgabewert, results);
             }
             catch (Exception e)
             {

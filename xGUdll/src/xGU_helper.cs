@@ -196,7 +196,6 @@ namespace xGUdll
         /// <returns>the value of the entry or an empty string</returns>
         public string getRegistryValue(string _pfad, string _key)
         {
-            string tmp = "";
             // Returns "" both when the key is missing and when the value is absent, so these
             // cannot be told apart from a stored empty value.
             using RegistryKey rPfad = getRegistryKey(@"Software\Ralromex AG\xGU\" + _pfad, false);
@@ -204,10 +203,10 @@ namespace xGUdll
             {
                 if (rPfad.GetValue(_key) != null)
                 {
-                    return tmp = rPfad.GetValue(_key).ToString();
+                    return rPfad.GetValue(_key).ToString();
                 }
             }
-            return tmp;
+            return "";
         }
 
         /// <summary>
@@ -251,7 +250,7 @@ namespace xGUdll
             // throw. The catch logs it and sets registryType to 0, so this call and later ones use
             // only the plain path.
             try { if (registryType == 1) localMachinePath = @"Software\Wow6432Node\" + _pfad.Substring(_pfad.IndexOf("Ralromex")); }
-            catch (Exception ex) { this.registryType = 0; string msg = ex.Message; Log.write(1, "getRegistryKey", msg); }
+            catch (Exception ex) { this.registryType = 0; Log.write(1, "getRegistryKey", ex.Message); }
 
             RegistryKey regKey = null;
             // hardVersion 0 (no entry found) and 1 read from CurrentUser, 2 reads from

@@ -99,8 +99,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "ZuschlaegeRegistryLaden", meldung);
+                Log.write(1, "ZuschlaegeRegistryLaden", e.Message);
                 throw new Exception("Fehler beim lesen der Zuschläge");
             }
             return zuschlag;
@@ -258,8 +257,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_ZonenRadius", meldung);
+                Log.write(1, "xGU_ZonenRadius", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -350,8 +348,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_ZonePLZ", meldung);
+                Log.write(1, "xGU_ZonePLZ", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -433,8 +430,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_FrGewicht", meldung);
+                Log.write(1, "xGU_FrGewicht", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -474,8 +470,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_Ort", meldung);
+                Log.write(1, "xGU_Ort", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -510,8 +505,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_OrtErster", meldung);
+                Log.write(1, "xGU_OrtErster", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -540,12 +534,7 @@ namespace xGUdll
                 {
                     for (int i = 0; i < xGUv.orte.Count; i++)
                     {
-                        bool buscar = false;
                         if (xGUv.orte[i].plz.ToString().StartsWith(((int)isNumber).ToString()))
-                        {
-                            buscar = true;
-                        }
-                        if (buscar)
                         {
                             // Matches for PLZ that are not allowed are silently left out. If that
                             // removes every hit, "Kein Treffer!" is thrown.
@@ -584,8 +573,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_Search", meldung);
+                Log.write(1, "xGU_Search", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -648,8 +636,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_PLZ", meldung);
+                Log.write(1, "xGU_PLZ", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -684,8 +671,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_PLZErste", meldung);
+                Log.write(1, "xGU_PLZErste", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -720,8 +706,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_Kanton", meldung);
+                Log.write(1, "xGU_Kanton", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -795,8 +780,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_Dist", meldung);
+                Log.write(1, "xGU_Dist", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -855,7 +839,7 @@ namespace xGUdll
                 else
                     km = _km;
                 //Aufrunden auf Zehnerstellen, min 30 km, max 500 km
-                expKmMul10 = (int)(Math.Ceiling((double)((km < 30 ? 30 : km) / 10d)) * 10d);
+                expKmMul10 = (int)(Math.Ceiling((km < 30 ? 30 : km) / 10d) * 10d);
                 if (expKmMul10 > 500)
                     expKmMul10 = 500;
                 tKm = km;
@@ -918,28 +902,28 @@ namespace xGUdll
                 minTarifsatz = xGUi.MinTarifsatz(expKmMul10, kg, tarifEinzel);
 
                 // Frachtsätze inkl. Erschwernisfaktoren
-                frachtsatz = Math.Round((double)(tarifEinzel * (100 + eFaktorSumme)), 0, MidpointRounding.AwayFromZero) / 100;
-                tarifSlot = Math.Round((double)(tarifSlot * (100 + eFaktorSumme)), 0, MidpointRounding.AwayFromZero) / 100;
+                frachtsatz = Math.Round(tarifEinzel * (100 + eFaktorSumme), 0, MidpointRounding.AwayFromZero) / 100;
+                tarifSlot = Math.Round(tarifSlot * (100 + eFaktorSumme), 0, MidpointRounding.AwayFromZero) / 100;
 
                 // Rates are per 100 kg. The remainder is rounded to centimes, and the full blocks
                 // are not rounded here. For example, 2500 kg at 13.57 gives 339.25.
                 aFrachtbetrag = (Math.Round(kg * frachtsatz, 0, MidpointRounding.AwayFromZero) / 100) + (tOne * 24000 * tarifSlot / 100);
                 // The minimum charge gets the same factor and then replaces a smaller freight
                 // amount.
-                minTarifsatzKontrol = Math.Round((double)((100 + eFaktorSumme) / 100d * minTarifsatz), 2, MidpointRounding.AwayFromZero);
+                minTarifsatzKontrol = Math.Round((100 + eFaktorSumme) / 100d * minTarifsatz, 2, MidpointRounding.AwayFromZero);
                 // Minimaler Tarif
                 if (aFrachtbetrag < minTarifsatzKontrol)
                     aFrachtbetrag = minTarifsatzKontrol;
                 // The surcharge or discount is a percentage of the freight after the minimum
                 // charge. A negative Zuschlag_Rabatt lowers the base.
-                aZuschlagRabatt = Math.Round((double)aFrachtbetrag / 100 * xGUv.zuschlaege.Zuschlag_Rabatt, 2, MidpointRounding.AwayFromZero);
+                aZuschlagRabatt = Math.Round(aFrachtbetrag / 100 * xGUv.zuschlaege.Zuschlag_Rabatt, 2, MidpointRounding.AwayFromZero);
                 aFrachtbetragB = aFrachtbetrag + aZuschlagRabatt;
 
-                aTreibstoffzuschlag = Math.Round((double)aFrachtbetragB / 100 * xGUv.zuschlaege.TreibstoffZuschlag, 2, MidpointRounding.AwayFromZero);
+                aTreibstoffzuschlag = Math.Round(aFrachtbetragB / 100 * xGUv.zuschlaege.TreibstoffZuschlag, 2, MidpointRounding.AwayFromZero);
                 // A positive LHMZ is a percentage of the base. Otherwise the fixed LHMZ_CHF amount
                 // is charged as it stands.
                 if (xGUv.zuschlaege.LHMZ > 0)
-                    aZuschlagLHMZ = Math.Round((double)aFrachtbetragB / 100 * xGUv.zuschlaege.LHMZ, 2, MidpointRounding.AwayFromZero);
+                    aZuschlagLHMZ = Math.Round(aFrachtbetragB / 100 * xGUv.zuschlaege.LHMZ, 2, MidpointRounding.AwayFromZero);
                 else
                     aZuschlagLHMZ = xGUv.zuschlaege.LHMZ_CHF;
                 aFrachtbetragK2 = aFrachtbetragB + aTreibstoffzuschlag + aZuschlagLHMZ;
@@ -984,8 +968,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string meldung = e.Message;
-                Log.write(1, "xGU_Tax", meldung);
+                Log.write(1, "xGU_Tax", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }

@@ -171,7 +171,6 @@ namespace xGUdll
             int HighByte = 0;
             int LoHighByte = 0;
             int HiHighByte = 0;
-            int dimaid = 0;
 
             byte[] buffer = new byte[1];
             // These counters start at the seek offsets below and are advanced by each byte read,
@@ -238,9 +237,7 @@ namespace xGUdll
                     _ort.efakt = plzemax % 10;
 
                     // Two little-endian bytes form the ID, so it lies in 0..65535.
-                    dimaid = ((ushort)getNextByte(reader, ref i, buffer) + (ushort)(getNextByte(reader, ref i, buffer) * 256));
-
-                    _ort.dimaID = (ushort)dimaid;
+                    _ort.dimaID = getNextByte(reader, ref i, buffer) + getNextByte(reader, ref i, buffer) * 256;
 
                     //einlesen in die kantondatei
                     LowByte = getNextByte(reader2, ref k, buffer);
@@ -265,8 +262,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "OrteLaden", message);
+                Log.write(1, "OrteLaden", e.Message);
                 ortLoaded = false;
             }
         }
@@ -323,8 +319,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "TarifeLaden", message);
+                Log.write(1, "TarifeLaden", e.Message);
                 tarifLoaded = false;
             }
         }
@@ -373,8 +368,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "GUPLZ_ID", message);
+                Log.write(1, "GUPLZ_ID", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -443,8 +437,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "zahlenAufloesen", message);
+                Log.write(1, "zahlenAufloesen", e.Message);
                 throw new xGUInternalException("Fehlerhafte PLZ Gebiete");
             }
         }
@@ -568,8 +561,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "EFakt", message);
+                Log.write(1, "EFakt", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -605,9 +597,8 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 // This logs under the "EFakt" name.
-                Log.write(1, "EFakt", message);
+                Log.write(1, "EFakt", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -675,8 +666,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "FrachtgewichtBerechnen", message);
+                Log.write(1, "FrachtgewichtBerechnen", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -748,12 +738,12 @@ namespace xGUdll
                 xGUv.zuschlaegeValue.z_abhol = 0;
 
             if (xGUv.zuschlaege.Avisierung > 0)
-                xGUv.zuschlaegeValue.z_avi = xGUv.zuschlaege.Avisierung * (5);
+                xGUv.zuschlaegeValue.z_avi = xGUv.zuschlaege.Avisierung * 5;
             else
                 xGUv.zuschlaegeValue.z_avi = 0;
 
             if (xGUv.zuschlaege.Slot_Buchung > 0)
-                xGUv.zuschlaegeValue.z_slot = xGUv.zuschlaege.Slot_Buchung * (20);
+                xGUv.zuschlaegeValue.z_slot = xGUv.zuschlaege.Slot_Buchung * 20;
             else
                 xGUv.zuschlaegeValue.z_slot = 0;
 
@@ -770,7 +760,7 @@ namespace xGUdll
             if (xGUv.zuschlaege.Stockwerk == true)
             {
                 // This is 10% of the freight weight, at least 20; 500 kg give 50.
-                xGUv.zuschlaegeValue.z_etag = Math.Max(20, (double)_guFrachtGewicht * 0.1);
+                xGUv.zuschlaegeValue.z_etag = Math.Max(20, _guFrachtGewicht * 0.1);
             }
             else
                 xGUv.zuschlaegeValue.z_etag = 0;
@@ -926,8 +916,7 @@ namespace xGUdll
             }
             catch (Exception e)
             {
-                string message = e.Message;
-                Log.write(1, "MinTarifsatz", message);
+                Log.write(1, "MinTarifsatz", e.Message);
                 throw new Exception("Fehler in der Berechnung");
             }
         }
@@ -963,9 +952,7 @@ namespace xGUdll
         /// </summary>
         public int getPLZ4(int _plz6)
         {
-            int plz4 = _plz6;
-            plz4 /= 100;
-            return plz4;
+            return _plz6 / 100;
         }
 
         /// <summary>
@@ -975,7 +962,7 @@ namespace xGUdll
         public int getNextByte(BinaryReader _reader, ref int _bytesReaded, byte[] buffer)
         {
             _bytesReaded += _reader.Read(buffer, 0, buffer.Length);
-            return buffer.ToArray()[0];
+            return buffer[0];
         }
 
         /// <summary>

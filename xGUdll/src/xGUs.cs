@@ -186,8 +186,6 @@ namespace xGUdll
 
         public static string getXGUInstallationPath()
         {
-            string xGublahPfad = "";
-
             // Looks at the native view first, then the Wow6432Node path explicitly, so an entry
             // written under either view is found. If neither holds instPath, the result is "".
             using RegistryKey regpath = Registry.LocalMachine.OpenSubKey(@"Software\Ralromex AG\xGU", false);
@@ -195,8 +193,7 @@ namespace xGUdll
             {
                 if (regpath.GetValue("instPath") != null)
                 {
-                    xGublahPfad = regpath.GetValue("instPath").ToString();
-                    return xGublahPfad;
+                    return regpath.GetValue("instPath").ToString();
                 }
             }
 
@@ -205,8 +202,7 @@ namespace xGUdll
             {
                 if (regpath64.GetValue("instPath") != null)
                 {
-                    xGublahPfad = regpath64.GetValue("instPath").ToString();
-                    return xGublahPfad;
+                    return regpath64.GetValue("instPath").ToString();
                 }
             }
             return "";
@@ -242,7 +238,7 @@ namespace xGUdll
 
                         // The changelog dialog opens only if changelog.txt exists in the
                         // installation directory.
-                        string changelogFile = Path.Combine(xGUs.getXGUInstallationPath(), Path.GetFileName("changelog.txt"));
+                        string changelogFile = Path.Combine(xGUs.getXGUInstallationPath(), "changelog.txt");
                         //Changelog ausagebe
                         if (File.Exists(changelogFile))
                         {
@@ -690,10 +686,9 @@ namespace xGUdll
                     }
                     else
                     {
-                        string registRL = key.GetValue(valuenName).ToString();
                         // Exact, case-sensitive match. A path already registered in an earlier
                         // slot is not added a second time.
-                        if (registRL == _xllPath)
+                        if (key.GetValue(valuenName).ToString() == _xllPath)
                             return true;
                     }
                 }
@@ -773,8 +768,7 @@ namespace xGUdll
 
             catch (Exception ex)
             {
-                string sys = ex.Message;
-                Log.write(1, "getIniFilePath", sys);
+                Log.write(1, "getIniFilePath", ex.Message);
                 MessageBox.Show("Fehler beim Zugriff auf: " + xguBasePath, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 

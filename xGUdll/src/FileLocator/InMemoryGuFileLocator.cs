@@ -19,11 +19,9 @@ internal class InMemoryGuFileLocator : IGuFileLocator
     
     public Stream GetKantonList()
     {
-        byte[] btdw_kt;
-
         // A value outside the enum throws ArgumentOutOfRangeException. The same mapping is
         // repeated in GetTariffList, and both must be kept in step.
-        btdw_kt = GuVersion switch
+        return new MemoryStream(GuVersion switch
         {
             GuVersionEnum.Gu2015 => GU.dw_kt15,
             GuVersionEnum.Gu2017 => GU.dw_kt17,
@@ -33,9 +31,7 @@ internal class InMemoryGuFileLocator : IGuFileLocator
             GuVersionEnum.Gu2025 => GU.dw_kt25,
             GuVersionEnum.Gu2027 => GU.dw_kt27,
             _ => throw new ArgumentOutOfRangeException()
-        };
-
-        return new MemoryStream(btdw_kt);
+        });
     }
 
     /// <summary>
@@ -45,9 +41,7 @@ internal class InMemoryGuFileLocator : IGuFileLocator
 
     public Stream GetTariffList()
     {
-        byte[] bytt;
-
-        bytt = GuVersion switch
+        return new MemoryStream(GuVersion switch
         {
             GuVersionEnum.Gu2015 => GU.dw_tt15,
             GuVersionEnum.Gu2017 => GU.dw_tt17,
@@ -57,9 +51,7 @@ internal class InMemoryGuFileLocator : IGuFileLocator
             GuVersionEnum.Gu2025 => GU.dw_tt25,
             GuVersionEnum.Gu2027 => GU.dw_tt27,
             _ => throw new ArgumentOutOfRangeException()
-        };
-
-        return new MemoryStream(bytt);
+        });
     }
 
     public Stream GetDistanceMatrix() => new MemoryStream(GU.dw_dm);
