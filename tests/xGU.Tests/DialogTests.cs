@@ -15,6 +15,7 @@ namespace xGU.Tests
     public class DialogTests
     {
         static CheckBox CheckBox(Form form, string name) => (CheckBox)User.Find(form, name);
+        const string ExcelOptions = @"Software\Microsoft\Office\16.0\Excel\Options";
 
         [Fact]
         public void startInfo_shows_no_registration_and_its_Log_button_switches_logging()
@@ -94,17 +95,20 @@ namespace xGU.Tests
             Assert.Equal(Installation.Refusal, delete);
         }
 
-        [Fact]
-        public void startInstall_installs_from_the_setup_folder_and_offers_the_licence_of_xGU_ini()
+        [Theory]
+        [InlineData(false, "xGUExF.xll")]
+        [InlineData(true, "xGUExFx64.xll")]
+        public void startInstall_installs_from_the_setup_folder_and_offers_the_licence_of_xGU_ini(bool x64, string addIn)
         {
             xGUs xGUs = new xGUs();
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Ralromex AG\xGU");
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Ralromex AG\xGU", false);
+            using (RegistryKey options = Registry.CurrentUser.OpenSubKey(ExcelOptions, true)) options.DeleteValue("OPEN", false);
             string vorlagen = Path.Combine(Installation.AppData, "xGU", "Vorlagen");
             if (Directory.Exists(vorlagen)) Directory.Delete(vorlagen, true);
             string licences = null, activation = null;
             bool installed = false;
 
-            User.Run(() => installed = xGUs.startInstall(),
+            User.Run(() => installed = xGUs.startInstall(x64),
                 ("xGUinstall", f => User.Click(f, "btn_install")),
                 ("xGUinstallAkt", f =>
                 {
@@ -124,8 +128,7 @@ namespace xGU.Tests
             Assert.Equal("0", xGUs.getRegistryEntry("Config", "inst"));
             Assert.NotNull(xGUs.getRegistryKey(@"Software\Ralromex AG\xGU\User", false).GetValue("Firma"));
             Assert.Equal(8, Directory.GetFiles(vorlagen).Length);
-            Assert.Equal("/R \"" + Installation.InstPath + "xGUExF.xll\"",
-                Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\16.0\Excel\Options").GetValue("OPEN"));
+            Assert.Equal("/R \"" + Installation.InstPath + addIn + "\"", Registry.CurrentUser.OpenSubKey(ExcelOptions).GetValue("OPEN"));
         }
 
         [Fact]
